@@ -34,9 +34,8 @@ namespace SQLSrvLib
             string navn   = (string)rdr["navn"];
             string streng = (string)rdr["dato"];
 
-            // Split on a single space keeps empty entries, so doubled, leading or trailing spaces
-            // each send a row with an empty dato.
-            foreach (string s in streng.Split(' '))
+            // Empty entries from doubled, leading or trailing spaces send no row.
+            foreach (string s in streng.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
               {
                 string dataofbirth   = s;
                 record.SetInt32 (0, nummer);
