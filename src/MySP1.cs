@@ -35,12 +35,11 @@ namespace SQLSrvLib
             string streng = (string)rdr["dato"];
 
             // Empty entries from doubled, leading or trailing spaces send no row.
-            foreach (string s in streng.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+            foreach (string dato in streng.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
               {
-                string dataofbirth   = s;
                 record.SetInt32 (0, nummer);
                 record.SetString(1, navn);
-                record.SetString(2, dataofbirth);
+                record.SetString(2, dato);
                 SqlContext.Pipe.SendResultsRow(record);                           // send record to pipe 
                 }
             }
